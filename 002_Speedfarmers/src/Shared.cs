@@ -1,0 +1,6 @@
+namespace Speed_farmers {
+    class Shared {
+        public string stoneSpawn;
+        public string dirtSpawn;
+    }
+}
