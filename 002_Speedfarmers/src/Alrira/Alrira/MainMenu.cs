@@ -10,7 +10,7 @@ namespace Speed_farmers
 {
     internal class MainMenu
     {
-        private const string SettingsPath = "Content\\Other\\Settings.set";
+        private const string SettingsPath = "Content/Other/Settings.set";
 
         private Image icon;
         private Image back;

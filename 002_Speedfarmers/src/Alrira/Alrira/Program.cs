@@ -1,3 +1,5 @@
+using Speed_farmers;
+
 namespace Alrira
 {
     internal static class Program
