@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -14,6 +16,7 @@ namespace Speed_farmers.Tests
     class ScriptedGame : Game1
     {
         public const string SettingsPath = "Content/Other/Settings.set";
+        private static readonly List<ScriptedGame> finished = new List<ScriptedGame>();
         private readonly Queue<Func<bool>> steps = new Queue<Func<bool>>();
         private readonly Stopwatch stepTime = new Stopwatch();
         private int frame;
@@ -70,22 +73,47 @@ namespace Speed_farmers.Tests
                 p.WaitForExit();
         }
 
-        public void MoveMouse(Point inWindow)
+        // Each press and release waits until the game sees it: the X server takes it in later than xdotool returns,
+        // and a slow frame is followed by quick catch-up updates that could miss a short press. SDL reads the pointer's
+        // position anew on a button's event, not on a move: the press brings the position in.
+        public ScriptedGame MoveMouse(Func<Point> inWindow)
         {
-            Xdo("mousemove " + (Window.ClientBounds.X + inWindow.X) + " " + (Window.ClientBounds.Y + inWindow.Y));
+            return Do(() =>
+            {
+                Point target = inWindow();
+                Xdo("mousemove " + (Window.ClientBounds.X + target.X) + " " + (Window.ClientBounds.Y + target.Y));
+            });
         }
 
-        // A click on a menu text, found by its field name in the screen that holds it: press, then release a step later.
+        private ScriptedGame Button(int button, ButtonState state)
+        {
+            Do(() => Xdo((state == ButtonState.Pressed ? "mousedown " : "mouseup ") + button));
+            return Until(() => (button == 1 ? Mouse.GetState().LeftButton : Mouse.GetState().RightButton) == state);
+        }
+
+        // A click on a text, found by its field name in the screen that holds it: press, then release a step later.
         public ScriptedGame Click(Func<object> screen, string text, int button = 1)
         {
-            Do(() => MoveMouse(Field<Text>(screen(), text).collisionBox.Center));
-            Do(() => Xdo("mousedown " + button));
-            return Do(() => Xdo("mouseup " + button)).Do(() => { });
+            return MoveMouse(() => Field<Text>(screen(), text).collisionBox.Center)
+                .Button(button, ButtonState.Pressed).Button(button, ButtonState.Released).Do(() => { });
         }
 
-        public ScriptedGame Press(string key)
+        // A click on a text of the main menu, then a wait for the screen it leads to.
+        public ScriptedGame ClickMenu(string text, MainMenu.states then, int button = 1)
         {
-            return Do(() => Xdo("keydown " + key)).Do(() => Xdo("keyup " + key)).Do(() => { });
+            return Click(() => Menu, text, button).Until(() => Menu.state == then);
+        }
+
+        public ScriptedGame Key(Keys key, bool down)
+        {
+            string name = key == Keys.Enter ? "Return" : key == Keys.Space || key.ToString().Length == 1 ? key.ToString().ToLower() : key.ToString();
+            Do(() => Xdo((down ? "keydown " : "keyup ") + name));
+            return Until(() => Keyboard.GetState().IsKeyDown(key) == down);
+        }
+
+        public ScriptedGame Press(Keys key)
+        {
+            return Key(key, true).Key(key, false).Do(() => { });
         }
 
         protected override void Update(GameTime gameTime)
@@ -105,14 +133,26 @@ namespace Speed_farmers.Tests
             base.Update(gameTime);
         }
 
+        [DllImport("libSDL2-2.0.so.0")]
+        private static extern void SDL_HideWindow(IntPtr window);
+
         // Runs the script on a new game; the mouse starts over the window so that keys reach it.
+        // The game is hidden, not disposed: here a disposed game can't be followed by another in the same
+        // process (Mesa's GLX crashes when SDL starts its video again), and is kept so that no finalizer disposes it.
         public static ScriptedGame Run(Action<ScriptedGame> script)
         {
             ScriptedGame game = new ScriptedGame();
-            game.Do(() => game.MoveMouse(new Point(5, 5)));
+            game.MoveMouse(() => new Point(5, 5));
             script(game);
-            using (game)
+            try
+            {
                 game.Run();
+            }
+            finally
+            {
+                SDL_HideWindow(game.Window.Handle);
+                finished.Add(game);
+            }
             return game;
         }
     }

@@ -90,7 +90,7 @@ namespace Speed_farmers
             {
                 dSInt = 24;
             }
-            else if (shared.dirtSpawn == "A LOT")
+            else if (shared.dirtSpawn == "A   LOT")
             {
                 dSInt = 48;
             }
@@ -102,7 +102,7 @@ namespace Speed_farmers
             {
                 sSInt = dSInt + 18;
             }
-            else if (shared.stoneSpawn == "A LOT")
+            else if (shared.stoneSpawn == "A   LOT")
             {
                 sSInt = dSInt + 36;
             }
