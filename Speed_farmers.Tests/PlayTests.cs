@@ -30,10 +30,12 @@ namespace Speed_farmers.Tests
                 .Click(() => g.Menu, "newGame_Start").Until(() => g.Screen == "game");
         }
 
-        // Walks a player until its feet (Player.rect) stand inside the tile; steer(null) stops, "a" "d" "w" "s" walk.
+        // Walks a player until its feet (Player.rect) stand still inside the tile; steer(null) stops, "a" "d" "w" "s" walk.
+        // A stop reaches the game a few frames late: the player is judged only once it no longer moves.
         private static ScriptedGame WalkTo(ScriptedGame g, int player, Func<int> tileOf, Action<string> steer)
         {
             string held = null;
+            Rectangle last = Rectangle.Empty;
             return g.Until(() =>
             {
                 int tile = tileOf();
@@ -42,7 +44,9 @@ namespace Speed_farmers.Tests
                 string want = Math.Abs(dx) > 6 ? (dx > 0 ? "d" : "a") : Math.Abs(dy) > 6 ? (dy > 0 ? "s" : "w") : null;
                 if (want != held)
                     steer(held = want);
-                return want == null && target.Contains(feet) && Array.FindIndex(F<Rectangle[]>(g, "coordCollision"), r => r.Intersects(feet)) == tile;
+                bool still = feet == last;
+                last = feet;
+                return want == null && still && target.Contains(feet) && Array.FindIndex(F<Rectangle[]>(g, "coordCollision"), r => r.Intersects(feet)) == tile;
             }, 30);
         }
 
@@ -52,9 +56,9 @@ namespace Speed_farmers.Tests
             return key =>
             {
                 if (down != null)
-                    ScriptedGame.Xdo("keyup " + down);
+                    ScriptedGame.XKey(down, false);
                 if (key != null)
-                    ScriptedGame.Xdo("keydown " + key);
+                    ScriptedGame.XKey(key, true);
                 down = key;
             };
         }

@@ -12,7 +12,7 @@ using Microsoft.Xna.Framework.Input;
 namespace Speed_farmers.Tests
 {
     // The real Game1 with its own loop: every few frames the next scripted step runs, before the game's Update.
-    // Input goes in through the X server (xdotool), as a player's would; when the steps are done the game exits.
+    // Input goes in through the X server (XTest), as a player's would; when the steps are done the game exits.
     class ScriptedGame : Game1
     {
         public const string SettingsPath = "Content/Other/Settings.set";
@@ -67,10 +67,14 @@ namespace Speed_farmers.Tests
             return Until(() => stepTime.Elapsed.TotalSeconds >= seconds, seconds + 1);
         }
 
-        public static void Xdo(string args)
+        // Keys and the mouse go to the X server through its XTest extension, as xdotool sends them, but from this
+        // process: starting a program for each event held the game's loop so long that it ran catch-up frames on old keys.
+        private static readonly IntPtr display = XOpenDisplay(null);
+
+        public static void XKey(string keysym, bool down)
         {
-            using (Process p = Process.Start("xdotool", args))
-                p.WaitForExit();
+            XTestFakeKeyEvent(display, XKeysymToKeycode(display, XStringToKeysym(keysym)), down, 0);
+            XFlush(display);
         }
 
         // Each press and release waits until the game sees it: the X server takes it in later than xdotool returns,
@@ -81,13 +85,18 @@ namespace Speed_farmers.Tests
             return Do(() =>
             {
                 Point target = inWindow();
-                Xdo("mousemove " + (Window.ClientBounds.X + target.X) + " " + (Window.ClientBounds.Y + target.Y));
+                XTestFakeMotionEvent(display, -1, Window.ClientBounds.X + target.X, Window.ClientBounds.Y + target.Y, 0);
+                XFlush(display);
             });
         }
 
         private ScriptedGame Button(int button, ButtonState state)
         {
-            Do(() => Xdo((state == ButtonState.Pressed ? "mousedown " : "mouseup ") + button));
+            Do(() =>
+            {
+                XTestFakeButtonEvent(display, (uint)button, state == ButtonState.Pressed, 0);
+                XFlush(display);
+            });
             return Until(() => (button == 1 ? Mouse.GetState().LeftButton : Mouse.GetState().RightButton) == state);
         }
 
@@ -107,7 +116,7 @@ namespace Speed_farmers.Tests
         public ScriptedGame Key(Keys key, bool down)
         {
             string name = key == Keys.Enter ? "Return" : key == Keys.Space || key.ToString().Length == 1 ? key.ToString().ToLower() : key.ToString();
-            Do(() => Xdo((down ? "keydown " : "keyup ") + name));
+            Do(() => XKey(name, down));
             return Until(() => Keyboard.GetState().IsKeyDown(key) == down);
         }
 
@@ -132,6 +141,21 @@ namespace Speed_farmers.Tests
             }
             base.Update(gameTime);
         }
+
+        [DllImport("libX11.so.6")]
+        private static extern IntPtr XOpenDisplay(string name);
+        [DllImport("libX11.so.6")]
+        private static extern ulong XStringToKeysym(string name);
+        [DllImport("libX11.so.6")]
+        private static extern byte XKeysymToKeycode(IntPtr display, ulong keysym);
+        [DllImport("libX11.so.6")]
+        private static extern int XFlush(IntPtr display);
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeKeyEvent(IntPtr display, uint keycode, bool down, ulong delay);
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeButtonEvent(IntPtr display, uint button, bool down, ulong delay);
+        [DllImport("libXtst.so.6")]
+        private static extern int XTestFakeMotionEvent(IntPtr display, int screen, int x, int y, ulong delay);
 
         [DllImport("libSDL2-2.0.so.0")]
         private static extern void SDL_HideWindow(IntPtr window);
