@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Linq;
+using System.Reflection;
 using System.Runtime.InteropServices;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -19,9 +20,9 @@ namespace Speed_farmers.Tests
         private static int Tile(int col, int row) => 34 + (row - 1) * 35 + col + 2;
 
         // A tile of grass or dirt, which a hoe turns into a field, among the random tiles near the start.
-        private static int Grass(ScriptedGame g)
+        private static int Grass(ScriptedGame g, int skip = 0)
         {
-            return Enumerable.Range(4, 4).SelectMany(r => Enumerable.Range(6, 5).Select(c => Tile(c, r))).First(t => F<int[]>(g, "tileN")[t] <= 1);
+            return Enumerable.Range(4, 4).SelectMany(r => Enumerable.Range(6, 5).Select(c => Tile(c, r))).Where(t => F<int[]>(g, "tileN")[t] <= 1).Skip(skip).First();
         }
 
         private static ScriptedGame NewGame(ScriptedGame g)
@@ -194,6 +195,55 @@ namespace Speed_farmers.Tests
                         .Do(() => SDL_JoystickDetachVirtual(1)).Until(() => input().players == 1)
                         .Do(() => Assert.False(holding(1)))
                         .Do(() => Assert.Equal((6, 2), (F<int[]>(g, "itemNAll")[drop], F<int[]>(g, "pickupNAll")[drop])));
+                });
+            }
+            finally
+            {
+                while (SDL_JoystickDetachVirtual(0) == 0)
+                {
+                }
+            }
+        }
+
+        [Fact]
+        public void EachPlayersWateringCanKeepsItsOwnWater()
+        {
+            IntPtr pad1 = IntPtr.Zero, pad2 = IntPtr.Zero;
+            int field = 0, field2 = 0, shop = Tile(4, 19), well = Tile(2, 1);
+            try
+            {
+                ScriptedGame.Run(g =>
+                {
+                    g.FramesPerStep = 2;
+                    int[] itemN() => F<int[]>(g, "itemN");
+                    NewGame(g).Do(() => (field, field2) = (Grass(g), Grass(g, 1)))
+                        .Do(() => pad1 = SDL_JoystickOpen(SDL_JoystickAttachVirtual(1, 6, 15, 0))).Until(() => F<Input>(g, "input").connected)
+                        .Do(() => pad2 = SDL_JoystickOpen(SDL_JoystickAttachVirtual(1, 6, 15, 0))).Until(() => F<Input>(g, "input").players == 2)
+                        // the two cans cost $38, which takes days of farming to earn
+                        .Do(() => typeof(Main).GetField("money", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(g.Play, 38f));
+                    // player 1 hoes two fields and drops the hoe on the second
+                    WalkTo(g, 0, () => Tile(4, 1), Stick(() => pad1));
+                    PadPress(g, () => pad1, PlayerIndex.One, 0, Buttons.A);
+                    foreach (Func<int> tile in new Func<int>[] { () => field, () => field2 })
+                    {
+                        WalkTo(g, 0, tile, Stick(() => pad1));
+                        PadPress(g, () => pad1, PlayerIndex.One, 2, Buttons.X).Do(() => Assert.Equal(20, F<int[]>(g, "tileN")[tile()]));
+                    }
+                    PadPress(g, () => pad1, PlayerIndex.One, 0, Buttons.A);
+                    // player 1 buys the small can (2 fills), player 2 the big one (3), and both fill them at the well
+                    WalkTo(g, 0, () => shop, Stick(() => pad1));
+                    PadPress(g, () => pad1, PlayerIndex.One, 0, Buttons.A).Do(() => Assert.Equal(4, itemN()[0]));
+                    WalkTo(g, 1, () => shop, Stick(() => pad2));
+                    PadPress(g, () => pad2, PlayerIndex.Two, 0, Buttons.A).Do(() => Assert.Equal(7, itemN()[1]));
+                    WalkTo(g, 0, () => well, Stick(() => pad1));
+                    PadPress(g, () => pad1, PlayerIndex.One, 2, Buttons.X).Do(() => Assert.Equal(5, itemN()[0]));
+                    WalkTo(g, 1, () => well, Stick(() => pad2));
+                    PadPress(g, () => pad2, PlayerIndex.Two, 2, Buttons.X).Do(() => Assert.Equal(8, itemN()[1]));
+                    // player 1's two fills water the two fields and its can is empty; player 2's stays full
+                    WalkTo(g, 0, () => field, Stick(() => pad1));
+                    PadPress(g, () => pad1, PlayerIndex.One, 2, Buttons.X).Do(() => Assert.Equal((4, 5), (F<int[]>(g, "tileN")[field], itemN()[0])));
+                    WalkTo(g, 0, () => field2, Stick(() => pad1));
+                    PadPress(g, () => pad1, PlayerIndex.One, 2, Buttons.X).Do(() => Assert.Equal((4, 4, 8), (F<int[]>(g, "tileN")[field2], itemN()[0], itemN()[1])));
                 });
             }
             finally

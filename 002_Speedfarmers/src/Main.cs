@@ -24,7 +24,7 @@ namespace Speed_farmers
         private Texture2D playerT;
         Image red, green, coin, night, light, back, frame, icon, mouseTexture, backPanel;
         Player player, player2, playerEffect;
-        int water, X_Offset, Y_Offset, sSInt, dSInt, time;
+        int X_Offset, Y_Offset, sSInt, dSInt, time;
         Shared shared;
         List<Player> players;
         Input input;
@@ -48,7 +48,7 @@ namespace Speed_farmers
         Stopwatch[] timer, pooTimer, coinTimer;
         Stopwatch dayTimer, wait;
         bool day = true, pickupDisconnect, update;
-        int[] tileN, plantTileN, pickupNAll, itemNAll, fieldN, pickupN, itemN;
+        int[] tileN, plantTileN, pickupNAll, itemNAll, fieldN, pickupN, itemN, water;
         bool[] ok, ok1, ok2, ok3, ok4, greenB, redB, pickup, poo, coinB, placeB;
         bool done = false;
         float[] price;
@@ -139,6 +139,7 @@ namespace Speed_farmers
             indicator = new bool[coords.Count()];
             pickupN = new int[4];
             itemN = new int[4];
+            water = new int[4];
             ok = new bool[4];
             ok1 = new bool[4];
             ok2 = new bool[4];
@@ -642,13 +643,13 @@ namespace Speed_farmers
                         if (itemN[pi] == 4)
                         {
                             itemN[pi] = 5;
-                            water = 2;
+                            water[pi] = 2;
                             Sound(water1, water2, water3, 1);
                         }
                         else if (itemN[pi] == 7)
                         {
                             itemN[pi] = 8;
-                            water = 3;
+                            water[pi] = 3;
                             Sound(water1, water2, water3, 1);
                         }
                     }
@@ -656,20 +657,20 @@ namespace Speed_farmers
                     {
                         if (itemN[pi] == 5)
                         {
-                            water--;
+                            water[pi]--;
                             Sound(water1, water2, water3, 1);
                             tileN[i] = 4;
-                            if (water == 0)
+                            if (water[pi] == 0)
                             {
                                 itemN[pi] = 4;
                             }
                         }
                         else if (itemN[pi] == 8)
                         {
-                            water--;
+                            water[pi]--;
                             Sound(water1, water2, water3, 1);
                             tileN[i] = 4;
-                            if (water == 0)
+                            if (water[pi] == 0)
                             {
                                 itemN[pi] = 7;
                             }

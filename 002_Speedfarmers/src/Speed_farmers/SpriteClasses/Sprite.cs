@@ -23,11 +23,11 @@ namespace Speed_Farmers.SpriteClasses
             timer.Wait(gameTime, () =>
             {
                 currentFrame.X++; //new frame in the animation
-                if (currentFrame.X > SheetSize.X)
+                if (currentFrame.X >= SheetSize.X)
                 {
                     currentFrame.X = StartFrame.X;
                     currentFrame.Y++; //row change
-                    if (currentFrame.Y > SheetSize.Y)
+                    if (currentFrame.Y >= SheetSize.Y)
                         currentFrame.Y = StartFrame.Y;
                 }
             });
