@@ -43,7 +43,7 @@ namespace Speed_farmers.Tests
                 ScriptedGame.Run(g => g
                     .ClickMenu("main_Settings", S.settings).ClickMenu("settings_Video", S.video)
                     .Click(() => g.Menu, "video_Resolution", 3)
-                    .Do(() => Assert.Equal("RESOLUTION:   2560   X   1044", Label(g, "video_Resolution")))
+                    .Do(() => Assert.Equal("RESOLUTION:   2560   X   1440", Label(g, "video_Resolution")))
                     .Click(() => g.Menu, "video_Resolution")
                     .Do(() => Assert.Equal("RESOLUTION:   1280   X   720", Label(g, "video_Resolution")))
                     .Click(() => g.Menu, "video_Resolution")

@@ -1184,7 +1184,7 @@ namespace Speed_farmers
                         }
                         else
                         {
-                            k = StaticRandom.Instance.Next(1, plantTileN[i]);
+                            k = StaticRandom.Instance.Next(1, plantTileN[i] + 1);
                         }
                         coinB[i] = true;
                         time = 1000;
@@ -1371,7 +1371,7 @@ namespace Speed_farmers
                             coinB[i] = false;
                         }
                     }
-                    else if ((timer[i].ElapsedMilliseconds <= time))
+                    else
                     {
                         if (timer[i].ElapsedMilliseconds <= time)
                         {

@@ -37,6 +37,7 @@ namespace Speed_farmers {
             this.font = font;
             this.position = position;
             this.color = color;
+            this.color2 = Color.Black;
             this.updating = updating;
             LoadContent();
         }

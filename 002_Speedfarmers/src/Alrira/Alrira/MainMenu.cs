@@ -130,7 +130,7 @@ namespace Speed_farmers
                 new Vector2(1440f, 900f),
                 new Vector2(1680f, 1050f),
                 new Vector2(1920f, 1080f),
-                new Vector2(2560f, 1044f)
+                new Vector2(2560f, 1440f)
             };
             res = CurrentResolution();
             fullscreen = graphics.IsFullScreen;
@@ -239,7 +239,7 @@ namespace Speed_farmers
             string[][] lines = new string[13][];
             string line;
             int count = 0;
-            StreamReader reader = new StreamReader(SettingsPath);
+            using StreamReader reader = new StreamReader(SettingsPath);
             while ((line = reader.ReadLine()) != null)
             {
                 lines[count] = line.Split(' ');

@@ -34,6 +34,9 @@ namespace Speed_farmers
         }
         protected override void LoadContent()
         {
+            spriteBatch?.Dispose();
+            gameContent?.Dispose();
+            mainMenuContent?.Dispose();
             spriteBatch = new SpriteBatch(GraphicsDevice);
             font = Content.Load<SpriteFont>("PixelfontBig");
             gameContent = new ContentManager(Services, Content.RootDirectory);

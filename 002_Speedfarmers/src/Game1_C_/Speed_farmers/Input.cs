@@ -350,10 +350,18 @@ namespace Speed_farmers
                 oldGamepadState = gamepadState;
                 gamepadState = GamePad.GetState(PlayerIndex.One);
             }
+            else
+            {
+                gamepadState = new GamePadState();
+            }
             if (connected2)
             {
                 oldGamepadState2 = gamepadState2;
                 gamepadState2 = GamePad.GetState(PlayerIndex.Two);
+            }
+            else
+            {
+                gamepadState2 = new GamePadState();
             }
             oldKeys = keys;
             keys = Keyboard.GetState();

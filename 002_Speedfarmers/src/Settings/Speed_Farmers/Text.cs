@@ -27,7 +27,7 @@ namespace Speed_Farmers
             }
             else
             {
-                List<string> texts = text.Split(';').ToList();
+                List<string> texts = text.Split(';', StringSplitOptions.RemoveEmptyEntries).ToList();
                 int offset = 0;
 
                 if (!text.StartsWith(";")) //Normal characters of different color on the same line
@@ -198,7 +198,7 @@ namespace Speed_Farmers
 
         private static void DrawString(string text, Vector2 position, Color color, float scale, bool shadow)
         {
-            char typeCode = text[0];
+            char typeCode = text.FirstOrDefault();
 
             switch (typeCode)
             {

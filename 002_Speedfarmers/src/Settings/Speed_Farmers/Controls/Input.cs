@@ -48,7 +48,7 @@ namespace Speed_Farmers.Controls
         //Mouse Wheel
         public static bool ScrolledUp()
         {
-            if (mouse.ScrollWheelValue < oldMouse.ScrollWheelValue)
+            if (mouse.ScrollWheelValue > oldMouse.ScrollWheelValue)
                 return true;
 
             return false;
@@ -56,7 +56,7 @@ namespace Speed_Farmers.Controls
 
         public static bool ScrolledDown()
         {
-            if (mouse.ScrollWheelValue > oldMouse.ScrollWheelValue)
+            if (mouse.ScrollWheelValue < oldMouse.ScrollWheelValue)
                 return true;
 
             return false;

@@ -20,7 +20,7 @@ namespace Speed_Farmers.Regions
         public Region(Vector2 position)
         {
             if (position.X % RealRegionSize != 0 || position.Y % RealRegionSize != 0)
-                throw new ArgumentException($"{{ {position.X}, {position.Y} }}", "The given position is not valid for a region.");
+                throw new ArgumentException($"The given position {{ {position.X}, {position.Y} }} is not valid for a region.", nameof(position));
 
             Position = position;
             Tiles = new Tile[regionSize * regionSize];
