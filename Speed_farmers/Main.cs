@@ -49,7 +49,7 @@ namespace Speed_farmers
         Stopwatch dayTimer, wait;
         bool day = true, pickupDisconnect, update;
         int[] tileN, plantTileN, pickupNAll, itemNAll, fieldN, pickupN, itemN, water;
-        bool[] ok, ok1, ok2, ok3, ok4, greenB, redB, pickup, poo, coinB, placeB;
+        bool[] standing, walkingLeft, walkingRight, walkingUp, walkingDown, greenB, redB, pickup, poo, coinB, placeB;
         bool done = false;
         float[] price;
         public bool game_Over = false;
@@ -140,11 +140,11 @@ namespace Speed_farmers
             pickupN = new int[4];
             itemN = new int[4];
             water = new int[4];
-            ok = new bool[4];
-            ok1 = new bool[4];
-            ok2 = new bool[4];
-            ok3 = new bool[4];
-            ok4 = new bool[4];
+            standing = new bool[4];
+            walkingLeft = new bool[4];
+            walkingRight = new bool[4];
+            walkingUp = new bool[4];
+            walkingDown = new bool[4];
             greenB = new bool[4];
             redB = new bool[4];
             pickup = new bool[4];
@@ -152,13 +152,13 @@ namespace Speed_farmers
             speed = new float[4];
             speedDiag = new float[4];
             pooTimer = new Stopwatch[4];
-            for (int t = 0; t < ok.Count(); t++)
+            for (int t = 0; t < standing.Count(); t++)
             {
-                ok[t] = false;
-                ok1[t] = false;
-                ok2[t] = false;
-                ok3[t] = false;
-                ok4[t] = false;
+                standing[t] = false;
+                walkingLeft[t] = false;
+                walkingRight[t] = false;
+                walkingUp[t] = false;
+                walkingDown[t] = false;
                 greenB[t] = false;
                 redB[t] = false;
                 pickup[t] = false;
@@ -833,63 +833,63 @@ namespace Speed_farmers
             }
             if (input.WalkLeft(input.keys, input.gamepadState, pi) && input.AbsGreater(1, pi))
             {
-                if (!ok1[pi])
+                if (!walkingLeft[pi])
                 {
                     p.currentFrame = new Point(0, 1 + pi * 5);
-                    ok1[pi] = true;
+                    walkingLeft[pi] = true;
                 }
-                ok[pi] = false;
-                ok2[pi] = false;
-                ok3[pi] = false;
-                ok4[pi] = false;
+                standing[pi] = false;
+                walkingRight[pi] = false;
+                walkingUp[pi] = false;
+                walkingDown[pi] = false;
                 p.startFrame = new Point(0, 1 + pi * 5);
                 p.millisecondsPerFrame = 250;
             }
             else if (input.WalkRight(input.keys, input.gamepadState, pi) && input.AbsGreater(1, pi))
             {
-                if (!ok2[pi])
+                if (!walkingRight[pi])
                 {
                     p.currentFrame = new Point(0, 2 + pi * 5);
-                    ok2[pi] = true;
+                    walkingRight[pi] = true;
                 }
-                ok[pi] = false;
-                ok1[pi] = false;
-                ok3[pi] = false;
-                ok4[pi] = false;
+                standing[pi] = false;
+                walkingLeft[pi] = false;
+                walkingUp[pi] = false;
+                walkingDown[pi] = false;
                 p.startFrame = new Point(0, 2 + pi * 5);
                 p.millisecondsPerFrame = 250;
             }
             else if (input.WalkUp(input.keys, input.gamepadState, pi) && input.AbsGreater(2, pi))
             {
-                if (!ok3[pi])
+                if (!walkingUp[pi])
                 {
                     p.currentFrame = new Point(0, 4 + pi * 5);
-                    ok3[pi] = true;
+                    walkingUp[pi] = true;
                 }
-                ok[pi] = false;
-                ok1[pi] = false;
-                ok2[pi] = false;
-                ok4[pi] = false;
+                standing[pi] = false;
+                walkingLeft[pi] = false;
+                walkingRight[pi] = false;
+                walkingDown[pi] = false;
                 p.startFrame = new Point(0, 4 + pi * 5);
                 p.millisecondsPerFrame = 250;
             }
             else if (input.WalkDown(input.keys, input.gamepadState, pi) && input.AbsGreater(2, pi))
             {
-                if (!ok4[pi])
+                if (!walkingDown[pi])
                 {
                     p.currentFrame = new Point(0, 3 + pi * 5);
-                    ok4[pi] = true;
+                    walkingDown[pi] = true;
                 }
-                ok[pi] = false;
-                ok1[pi] = false;
-                ok2[pi] = false;
-                ok3[pi] = false;
+                standing[pi] = false;
+                walkingLeft[pi] = false;
+                walkingRight[pi] = false;
+                walkingUp[pi] = false;
                 p.startFrame = new Point(0, 3 + pi * 5);
                 p.millisecondsPerFrame = 250;
             }
             else
             {
-                if (!ok[pi])
+                if (!standing[pi])
                 {
                     if (input.WalkLeft(input.oldKeys, input.oldGamepadState, pi) || input.WalkUp(input.oldKeys, input.oldGamepadState, pi))
                     {
@@ -899,12 +899,12 @@ namespace Speed_farmers
                     {
                         p.currentFrame = new Point(1, 0 + pi * 5);
                     }
-                    ok[pi] = true;
+                    standing[pi] = true;
                 }
-                ok1[pi] = false;
-                ok2[pi] = false;
-                ok3[pi] = false;
-                ok4[pi] = false;
+                walkingLeft[pi] = false;
+                walkingRight[pi] = false;
+                walkingUp[pi] = false;
+                walkingDown[pi] = false;
                 p.startFrame = new Point(0, 0 + pi * 5);
                 p.millisecondsPerFrame = 1000;
             }
