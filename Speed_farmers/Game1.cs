@@ -51,20 +51,20 @@ namespace Speed_farmers
         protected override void UnloadContent()
         {
         }
-        protected void Sound(SoundEffect sound, SoundEffect sound2, SoundEffect sound3, float i)
+        protected void Sound(SoundEffect sound, SoundEffect sound2, SoundEffect sound3, float volume)
         {
-            int r = StaticRandom.Instance.Next(-1, 2);
-            if (r == -1)
+            int pick = StaticRandom.Instance.Next(-1, 2);
+            if (pick == -1)
             {
-                sound.Play(i, 0, 0);
+                sound.Play(volume, 0, 0);
             }
-            else if (r == 0)
+            else if (pick == 0)
             {
-                sound2.Play(i, 0, 0);
+                sound2.Play(volume, 0, 0);
             }
             else
             {
-                sound3.Play(i, 0, 0);
+                sound3.Play(volume, 0, 0);
             }
         }
         protected void LoadGameState()

@@ -467,20 +467,20 @@ namespace Speed_farmers
             dayTimer.Start();
             wait = new Stopwatch();
         }
-        public void Sound(SoundEffect sound, SoundEffect sound2, SoundEffect sound3, float i)
+        public void Sound(SoundEffect sound, SoundEffect sound2, SoundEffect sound3, float volume)
         {
-            int p = StaticRandom.Instance.Next(-1, 2);
-            if (p == -1)
+            int pick = StaticRandom.Instance.Next(-1, 2);
+            if (pick == -1)
             {
-                sound.Play(i, 0, 0);
+                sound.Play(volume, 0, 0);
             }
-            else if (p == 0)
+            else if (pick == 0)
             {
-                sound2.Play(i, 0, 0);
+                sound2.Play(volume, 0, 0);
             }
             else
             {
-                sound3.Play(i, 0, 0);
+                sound3.Play(volume, 0, 0);
             }
         }
         public void PlayerUpdate(Player p,int pi)
