@@ -93,11 +93,10 @@ namespace Speed_Farmers
         {
             for (int i = 0; i < text.Length; i++)
             {
-                int delta = i;
                 int colorAddition = 120; //Base value for color change
                 float positionAddition = 6f; //Base value for position change
 
-                float resultSinValue = GetSinValue(position, delta);
+                float resultSinValue = GetSinValue(position, i);
 
                 Vector2 wigglePosition = new Vector2(position.X, position.Y + positionAddition * scale * resultSinValue);
                 Color wiggleColor = new Color((int)(color.R - colorAddition * resultSinValue), (int)(color.G - colorAddition * resultSinValue), (int)(color.B - colorAddition * resultSinValue));
